@@ -1,0 +1,7 @@
+namespace NaughtyAttributes
+{
+	public enum ProgressBarColor
+	{
+		Blue
+	}
+}
