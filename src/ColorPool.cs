@@ -20,7 +20,7 @@ public class ColorPool : RandomPool<Color>
         var index = UnityEngine.Random.Range(0, pool.Count);
         // Throws when current contains every color, because the pool is empty.
         var iNext = pool[index];
-        _currentPool = current;
+        _currentPool = pool;
         _currentPool.RemoveAt(index);
         return iNext;
     }

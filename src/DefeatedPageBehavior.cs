@@ -16,9 +16,9 @@ public class DefeatedPageBehavior : MonoBehaviour {
         // The negated comparison puts the highest score first.
         sortedLeaders.Sort ((x, y) => -1 * x.Score.CompareTo (y.Score));
 
-        // Zero-based position in descending score order, so the top leader shows 0. LeaderMap must
+        // Position in descending score order counted from 1, as on the TimeUp page. LeaderMap must
         // contain the key "Group0".
-        NoUI.text = "" + sortedLeaders.IndexOf (GameManager.Instance.LeaderMap["Group0"]);
+        NoUI.text = "" + (sortedLeaders.IndexOf (GameManager.Instance.LeaderMap["Group0"]) + 1);
         EatPlayerNameUI.text = eatYou.PlayerName;
         EatPlayerNameUI.color = eatYou.PlayerColor;
     }

@@ -122,6 +122,7 @@ public class Leader : MonoBehaviour
         {
             Tree.DisableBehavior();
             gameObject.SetActive(false);
+            Defeated = true;
         }
     }
 
