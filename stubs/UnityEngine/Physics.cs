@@ -22,7 +22,8 @@ namespace UnityEngine
             return true;
         }
 
-        // Distance at which the ray enters the box, or -1; a ray that starts inside does not hit.
+        // Distance at which the ray enters the box, or -1; a ray that starts inside, or only grazes an
+        // edge, does not hit.
         internal float Enter(Ray ray)
         {
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
@@ -39,7 +40,7 @@ namespace UnityEngine
                 near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
-            return near > 0 && near <= far ? near : -1;
+            return near > 0 && near < far ? near : -1;
         }
     }
 
