@@ -45,6 +45,7 @@ namespace UnityEngine
             Application.isPlaying = false;
             Time.timeScale = 1;
             Time.deltaTime = 0;
+            Input.buttonDown = Input.buttonUp = false;
         }
 
         /// <summary>

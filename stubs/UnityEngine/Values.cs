@@ -28,8 +28,6 @@ namespace UnityEngine
 
         // Degrees from one direction to the other, counter-clockwise positive.
         public static float SignedAngle(Vector2 from, Vector2 to) => (float)(Math.Atan2(from.x * to.y - from.y * to.x, from.x * to.x + from.y * to.y) * 180 / Math.PI);
-
-        public override string ToString() => $"({x:0.0}, {y:0.0})";
     }
 
     public struct Vector3
