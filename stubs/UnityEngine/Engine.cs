@@ -76,7 +76,7 @@ namespace UnityEngine
             var pending = routines.ToList();
             StartAll();
             Triggers();
-            foreach (var behaviour in Scene<MonoBehaviour>().Where(b => b.started && b.enabled).ToList())
+            foreach (var behaviour in Scene<MonoBehaviour>().Where(b => b.started).ToList())
             {
                 if (!behaviour.destroyed && behaviour.isActiveAndEnabled)
                     Send(behaviour, "Update");

@@ -148,36 +148,20 @@ namespace UnityEngine
     {
     }
 
+    // The editor's attributes below take their arguments; only the editor would read them.
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
-        public HeaderAttribute(string header)
-        {
-            this.header = header;
-        }
+        public HeaderAttribute(string header) { }
     }
 
     public class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName, int order = 0)
-        {
-            componentMenu = menuName;
-            componentOrder = order;
-        }
-
-        public string componentMenu { get; }
-        public int componentOrder { get; }
+        public AddComponentMenu(string menuName, int order = 0) { }
     }
 
     public class RequireComponent : Attribute
     {
-        public readonly Type requiredComponent;
-
-        public RequireComponent(Type requiredComponent)
-        {
-            this.requiredComponent = requiredComponent;
-        }
+        public RequireComponent(Type requiredComponent) { }
     }
 
     public class CreateAssetMenuAttribute : Attribute
