@@ -97,7 +97,7 @@ public class Leader : MonoBehaviour
                 dead(other.gameObject.tag);
             }
 
-            if (other.transform.parent.name == "Player" || other.transform.parent.name.Contains("Enemy"))
+            if (other.transform.parent != null && (other.transform.parent.name == "Player" || other.transform.parent.name.Contains("Enemy")))
                 if (Singleton<GameManager>.Instance.GetScore(other.tag) > 0)
                 {
                     dead(other.gameObject.tag);

@@ -31,6 +31,18 @@ public class RuleTests : SceneTest
         OnPage("Game");
         Assert.True(Crowd(1).gameObject.activeSelf);
 
+        // An object at the scene's root touching it does nothing and fails nothing.
+        var errors = new StringWriter();
+        var console = Console.Error;
+        Console.SetError(errors);
+        var post = new GameObject("Post");
+        post.AddComponent<Collider>().isTrigger = true;
+        Put(post.transform, Crowd(1).transform.position.x, Crowd(1).transform.position.z);
+        Frames(0);
+        Console.SetError(console);
+        Assert.Equal("", errors.ToString());
+        Assert.True(Crowd(1).gameObject.activeSelf);
+
         // The player has followers now, so touching does nothing to it; a member that is not a
         // leader knocks out nobody.
         Feed(Game.PlayerLeader, 0);
