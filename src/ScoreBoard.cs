@@ -36,7 +36,7 @@ public class ScoreBoard : MonoBehaviour
         if (!IsPlayer)
             transform.position = new Vector3(Mathf.Clamp(point.x + Offset.x, Append.x, Screen.width - Append.x), Mathf.Clamp(point.y + Offset.y, Append.y, Screen.height - Append.y), 0);
         else
-            transform.position = new Vector3(Mathf.Clamp(point.x + MyOffset.x, Append.x, Screen.width - MyAppend.x), Mathf.Clamp(point.y + MyOffset.y, Append.y, Screen.height - MyAppend.y), 0);
+            transform.position = new Vector3(Mathf.Clamp(point.x + MyOffset.x, MyAppend.x, Screen.width - MyAppend.x), Mathf.Clamp(point.y + MyOffset.y, MyAppend.y, Screen.height - MyAppend.y), 0);
     }
 
     public void SetColor(Color color)
