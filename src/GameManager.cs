@@ -222,8 +222,8 @@ public class GameManager : Singleton<GameManager>
     public void ShowReverseAd(Action success)
     {
         AdCallback = success;
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         var result = jo.Call<string>("relive");
     }
 

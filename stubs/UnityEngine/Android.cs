@@ -1,11 +1,12 @@
 // Stand-in for Unity's Android bridge, which here reaches the rewarded-ad service: it records the
 // Java method that was called and shows no ad. The reward reaches the game only as the
 // relive_success message, which the host sends.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         public static readonly List<string> calls = new List<string>();
 
@@ -13,6 +14,10 @@ namespace UnityEngine
         {
             calls.Add(methodName);
             return default;
+        }
+
+        public void Dispose()
+        {
         }
     }
 
