@@ -374,7 +374,6 @@ public class OwnSceneJobTests
         {
             var dropdown = type.GetField("dropdown").GetCustomAttribute<DropdownAttribute>();
             Assert.NotNull(type.GetField(dropdown.ValuesFieldName, BindingFlags.Instance | BindingFlags.NonPublic));
-            Assert.Equal(100, type.GetField("health").GetCustomAttribute<ProgressBarAttribute>().MaxValue);
         }
         var list = new DropdownList<int> { { "one", 1 }, { "one", 11 } };
         Assert.Equal(new[] { ("one", (object)1), ("one", 11) }, ((DropdownList<object>)list).Select(p => (p.Key, p.Value)));

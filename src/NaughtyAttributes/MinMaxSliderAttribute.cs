@@ -5,13 +5,8 @@ namespace NaughtyAttributes
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
 	public class MinMaxSliderAttribute : DrawerAttribute
 	{
-		public float MinValue { get; private set; }
-		public float MaxValue { get; private set; }
-
 		public MinMaxSliderAttribute(float minValue, float maxValue)
 		{
-			this.MinValue = minValue;
-			this.MaxValue = maxValue;
 		}
 	}
 }
