@@ -224,7 +224,7 @@ public class GameManager : Singleton<GameManager>
         AdCallback = success;
         using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        var result = jo.Call<string>("relive");
+        jo.Call<string>("relive");
     }
 
     /// <summary>
@@ -332,7 +332,7 @@ public class GameManager : Singleton<GameManager>
     {
         var index = UnityEngine.Random.Range(0, BotSpawnPoints.Count);
         var point = BotSpawnPoints[index];
-        var instance = Instantiate(Bot, new Vector3(point.x * PointScale, 0.5f, point.y * PointScale), Quaternion.identity, RandomBotParent);
+        Instantiate(Bot, new Vector3(point.x * PointScale, 0.5f, point.y * PointScale), Quaternion.identity, RandomBotParent);
     }
 
     /// <summary>

@@ -28,8 +28,7 @@ public class MainBehavior : MonoBehaviour
 
         Singleton<GameManager>.Instance.SelectedColor = color;
 
-        var name = Singleton<GameManager>.Instance.RandomNamePool.RandomGet();
-        NameUI.text = name;
+        NameUI.text = Singleton<GameManager>.Instance.RandomNamePool.RandomGet();
 
         Singleton<GameManager>.Instance.ChangePlayerColor();
     }
