@@ -64,7 +64,7 @@ public class BetterOutline : Shadow
             for (int i = 0; i < verts.Count - start; i++)
             {
                 UIVertex vt = verts[i];
-                vt.uv1 = new Vector2(0, 0);
+                vt.uv1 = Vector2.zero;
                 verts[i] = vt;
             }
         }

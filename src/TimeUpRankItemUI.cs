@@ -68,7 +68,7 @@ public class TimeUpRankItemUI : MonoBehaviour
         }
         else
         {
-            _background.color = new Color(0, 0, 0, 1);
+            _background.color = Color.black;
             _logo.color = leader.PlayerColor;
             foreach (var text in _texts)
             {
