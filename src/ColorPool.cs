@@ -19,10 +19,10 @@ public class ColorPool : RandomPool<Color>
 
         var index = UnityEngine.Random.Range(0, pool.Count);
         // Throws when current contains every color, because the pool is empty.
-        var iNext = pool[index];
+        var next = pool[index];
         _currentPool = pool;
         _currentPool.RemoveAt(index);
-        return iNext;
+        return next;
     }
 
     public void SetCurrent(List<Color> current)

@@ -9,16 +9,16 @@ public class RankListUI : MonoBehaviour
     public RankItemUI MyRank;
     private void Update()
     {
-        var datas = Singleton<GameManager>.Instance.LeaderMap.Select(x => x.Value).ToList();
+        var sortedLeaders = Singleton<GameManager>.Instance.LeaderMap.Select(x => x.Value).ToList();
         // Sorts by score, highest first.
-        datas.Sort((x, y) => -1 * x.Score.CompareTo(y.Score));
+        sortedLeaders.Sort((x, y) => -1 * x.Score.CompareTo(y.Score));
         bool rank0 = false;
-        for (int i = 0; i < datas.Count; i++)
+        for (int i = 0; i < sortedLeaders.Count; i++)
         {
             if (i < RankItems.Count)
             {
-                RankItems[i].SetRankGroup(datas[i]);
-                if (datas[i].GroupName == "Group0")
+                RankItems[i].SetRankGroup(sortedLeaders[i]);
+                if (sortedLeaders[i].GroupName == "Group0")
                     rank0 = true;
             }
         }

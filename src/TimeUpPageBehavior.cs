@@ -14,15 +14,15 @@ public class TimeUpPageBehavior : MonoBehaviour
     void Update()
     {
         // The ranking is rebuilt every frame, so score changes show at once.
-        var keyList = Singleton<GameManager>.Instance.LeaderMap.Select(x=>x.Value).ToList();
+        var sortedLeaders = Singleton<GameManager>.Instance.LeaderMap.Select(x=>x.Value).ToList();
         // Sorts by score, highest first.
-        keyList.Sort((x, y)=>-1* x.Score.CompareTo(y.Score));
+        sortedLeaders.Sort((x, y)=>-1* x.Score.CompareTo(y.Score));
         for (int i = 0; i < RankItems.Count; i++)
         {
-            if(i < keyList.Count)
+            if(i < sortedLeaders.Count)
             {
                 RankItems[i].gameObject.SetActive(true);
-                RankItems[i].SetRankGroup(i, keyList[i]);
+                RankItems[i].SetRankGroup(i, sortedLeaders[i]);
             }
             else
             {
