@@ -10,12 +10,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, numbered as there.
+/// What the player, the UI and the Android side do in the scene that example/ builds, one test each.
 /// </summary>
-public class JobTests : SceneTest
+public class PlayTests : SceneTest
 {
     [Fact]
-    public void Job01_MainMenuPicksAColourAndTheButtonPicksAgain()
+    public void MainMenuPicksAColourAndTheButtonPicksAgain()
     {
         Assert.Equal(new[] { "Defeated", "Game", "Main", "TimeUp" }, Game.PageMap.Keys.OrderBy(k => k));
         OnPage("Main");
@@ -32,7 +32,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job02_StartSpawnsWalkersPlayerAndEnemies()
+    public void StartSpawnsWalkersPlayerAndEnemies()
     {
         Game.PlayerLeader.KillScore = 2;
         Game.PlayerLeader.Tree.DisableBehavior();
@@ -60,7 +60,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job03_TimerCountsDownPausesAndEndsTheRound()
+    public void TimerCountsDownPausesAndEndsTheRound()
     {
         StartRound();
         Frames(1);
@@ -78,7 +78,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job04_AClickDuringARoundMovesTheTargetToTheGround()
+    public void AClickDuringARoundMovesTheTargetToTheGround()
     {
         Input.mousePosition = new Vector3(640, 1060, 0);
         Input.buttonDown = true;
@@ -99,7 +99,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job05_AMemberTouchingAWalkerCollectsIt()
+    public void AMemberTouchingAWalkerCollectsIt()
     {
         StartRound();
         var walker = Walker(0);
@@ -116,7 +116,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job06_ALargerCrowdTakesAWalker()
+    public void ALargerCrowdTakesAWalker()
     {
         StartRound();
         Feed(Game.PlayerLeader, 0);
@@ -133,7 +133,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job07_ThePlayerKnockedOutSeesTheDefeatedPage()
+    public void ThePlayerKnockedOutSeesTheDefeatedPage()
     {
         KnockOutPlayer();
         Assert.True(Game.Dead.isPlaying);
@@ -148,7 +148,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job08_ReviveAfterTheRewardedAd()
+    public void ReviveAfterTheRewardedAd()
     {
         KnockOutPlayer();
         Game.DefeatedPageBehavior.Reverse();
@@ -168,7 +168,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job09_GiveUpGoesBackToTheMenuAndANewRoundStarts()
+    public void GiveUpGoesBackToTheMenuAndANewRoundStarts()
     {
         KnockOutPlayer();
         Game.DefeatedPageBehavior.GiveUp();
@@ -187,7 +187,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job10_TimeUpRanksTheCrowds()
+    public void TimeUpRanksTheCrowds()
     {
         StartRound();
         Feed(Game.PlayerLeader, 0);
@@ -214,7 +214,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job11_RankListShowsTheTopAndMyRankOnlyBelowIt()
+    public void RankListShowsTheTopAndMyRankOnlyBelowIt()
     {
         StartRound();
         for (int i = 1; i <= 3; i++)
@@ -233,7 +233,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job12_ScoreBoardsFollowTheirLeadersInsideTheScreen()
+    public void ScoreBoardsFollowTheirLeadersInsideTheScreen()
     {
         StartRound();
         Feed(Crowd(1), 0);
@@ -255,7 +255,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job13_CrownShowsOverALeaderHemmedInByThree()
+    public void CrownShowsOverALeaderHemmedInByThree()
     {
         StartRound();
         var leader = Crowd(1);
@@ -271,7 +271,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job14_CamerasFollowScoreOrbitAndSeeThroughWalls()
+    public void CamerasFollowScoreOrbitAndSeeThroughWalls()
     {
         var protect = Game.Player.GetComponent<PlayerViewProtect>().ProtectMaterial;
         var wallMaterial = scene.Wall.materials[0];
@@ -298,11 +298,12 @@ public class JobTests : SceneTest
 }
 
 /// <summary>
-/// Jobs 15 to 18, each from a small scene of its own.
+/// The text effects, the editor helpers, the pools and the collected list, each from a small
+/// scene of its own.
 /// </summary>
-public class OwnSceneJobTests
+public class OwnSceneTests
 {
-    public OwnSceneJobTests()
+    public OwnSceneTests()
     {
         Engine.Reset();
     }
@@ -324,7 +325,7 @@ public class OwnSceneJobTests
     }
 
     [Fact]
-    public void Job15_OutlineCurveAndBackground()
+    public void OutlineCurveAndBackground()
     {
         var label = new GameObject("Label", typeof(RectTransform), typeof(Text));
         var outline = label.AddComponent<BetterOutline>();
@@ -356,7 +357,7 @@ public class OwnSceneJobTests
     }
 
     [Fact]
-    public void Job16_EditorButtonsPickSpawnPointsAndGizmosShowThem()
+    public void EditorButtonsPickSpawnPointsAndGizmosShowThem()
     {
         var editor = Scene.Build();
         editor.Manager.PlayerSpawnPoints = null;
@@ -380,7 +381,7 @@ public class OwnSceneJobTests
     }
 
     [Fact]
-    public void Job17_PoolsDrawWithoutRepeats()
+    public void PoolsDrawWithoutRepeats()
     {
         var pools = new GameObject("Pools");
         pools.SetActive(false);
@@ -406,7 +407,7 @@ public class OwnSceneJobTests
     }
 
     [Fact]
-    public void Job18_CollectedListAndTriggerLogger()
+    public void CollectedListAndTriggerLogger()
     {
         var group = new GameObject("Group").AddComponent<CollectedBot>();
         var bot = new GameObject("Bot");
